@@ -87,9 +87,11 @@ public class NtosService
 		return r != null && (r[role ?? Seller].Equals(un) || role == null && r[Buyer].Equals(un)) ? r : null;
 	}
 
-	DataTable Of(DataTable table, string filter, int user_id, int un_id, string su, string sp) => Copy(table, UnId(user_id, su, sp) == un_id ? filter : "false");
+	DataTable Of(DataTable table, string filter, int user_id, int un_id, string su, string sp) =>
+		Copy(table, UnId(user_id, su, sp) == un_id ? filter : "false");
 
-	DataRow[] Mine(int user_id, int un_id, string su, string sp) => invoices.Select(UnId(user_id, su, sp) == un_id ? string.Format("seller_un_id = {0} OR buyer_un_id = {0}", un_id) : "false");
+	DataRow[] Mine(int user_id, int un_id, string su, string sp) =>
+		invoices.Select(UnId(user_id, su, sp) == un_id ? string.Format("seller_un_id = {0} OR buyer_un_id = {0}", un_id) : "false");
 
 	DataRow Payer(int user_id, string su, string sp, string column, object value) => UnId(user_id, su, sp) == -1 ? null : Find(payers, column, value);
 
@@ -173,7 +175,8 @@ public class NtosService
 	}
 
 	[OperationContract]
-	public string get_org_name_from_un_id(int user_id, int un_id, string su, string sp) => Convert.ToString(Payer(user_id, su, sp, "un_id", un_id)?["name"]);
+	public string get_org_name_from_un_id(int user_id, int un_id, string su, string sp) =>
+		Convert.ToString(Payer(user_id, su, sp, "un_id", un_id)?["name"]);
 
 	[OperationContract]
 	public int get_un_id_from_user_id(int user_id, string su, string sp) => UnId(user_id, su, sp);
@@ -221,19 +224,23 @@ public class NtosService
 	}
 
 	[OperationContract]
-	public DataTable get_invoice_desc(int user_id, int invois_id, string su, string sp) => Copy(desc, Get(invoices, invois_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + invois_id);
+	public DataTable get_invoice_desc(int user_id, int invois_id, string su, string sp) =>
+		Copy(desc, Get(invoices, invois_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + invois_id);
 
 	[OperationContract]
 	public bool delete_invoice_desc(int user_id, int id, int inv_id, string su, string sp) => Remove(desc, user_id, id, inv_id, su, sp);
 
 	[OperationContract]
-	public bool change_invoice_status(int user_id, int inv_id, int status, string su, string sp) => Set(Get(invoices, inv_id, user_id, su, sp, Seller), "status", status);
+	public bool change_invoice_status(int user_id, int inv_id, int status, string su, string sp) =>
+		Set(Get(invoices, inv_id, user_id, su, sp, Seller), "status", status);
 
 	[OperationContract]
-	public bool acsept_invoice_status(int user_id, int inv_id, int status, string su, string sp) => Set(Get(invoices, inv_id, user_id, su, sp, Buyer), "status", status);
+	public bool acsept_invoice_status(int user_id, int inv_id, int status, string su, string sp) =>
+		Set(Get(invoices, inv_id, user_id, su, sp, Buyer), "status", status);
 
 	[OperationContract]
-	public bool ref_invoice_status(int user_id, int inv_id, string ref_text, string su, string sp) => Set(Get(invoices, inv_id, user_id, su, sp, Buyer), "status,ref_text", 3, ref_text);
+	public bool ref_invoice_status(int user_id, int inv_id, string ref_text, string su, string sp) =>
+		Set(Get(invoices, inv_id, user_id, su, sp, Buyer), "status,ref_text", 3, ref_text);
 
 	[OperationContract]
 	public bool k_invoice(int user_id, int inv_id, int k_type, string su, string sp, out int k_id)
@@ -253,25 +260,32 @@ public class NtosService
 	}
 
 	[OperationContract]
-	public DataTable get_seller_invoices(int user_id, int un_id, DateTime s_dt, DateTime e_dt, DateTime op_s_dt, DateTime op_e_dt, string f_series, string f_number, string overhead_no, string sa_ident_no, string su, string sp) => Invoices(Seller, Buyer, user_id, un_id, s_dt, e_dt, op_s_dt, op_e_dt, su, sp, f_series, f_number, overhead_no, sa_ident_no);
+	public DataTable get_seller_invoices(int user_id, int un_id, DateTime s_dt, DateTime e_dt, DateTime op_s_dt, DateTime op_e_dt, string f_series, string f_number, string overhead_no, string sa_ident_no, string su, string sp) =>
+		Invoices(Seller, Buyer, user_id, un_id, s_dt, e_dt, op_s_dt, op_e_dt, su, sp, f_series, f_number, overhead_no, sa_ident_no);
 
 	[OperationContract]
-	public DataTable get_buyer_invoices(int user_id, int un_id, DateTime s_dt, DateTime e_dt, DateTime op_s_dt, DateTime op_e_dt, string f_series, string f_number, string overhead_no, string sa_ident_no, string su, string sp) => Invoices(Buyer, Seller, user_id, un_id, s_dt, e_dt, op_s_dt, op_e_dt, su, sp, f_series, f_number, overhead_no, sa_ident_no);
+	public DataTable get_buyer_invoices(int user_id, int un_id, DateTime s_dt, DateTime e_dt, DateTime op_s_dt, DateTime op_e_dt, string f_series, string f_number, string overhead_no, string sa_ident_no, string su, string sp) =>
+		Invoices(Buyer, Seller, user_id, un_id, s_dt, e_dt, op_s_dt, op_e_dt, su, sp, f_series, f_number, overhead_no, sa_ident_no);
 
 	[OperationContract]
-	public DataTable get_seller_invoices_r(int user_id, int un_id, int status, string su, string sp) => Of(invoices, Seller + " = " + un_id + " AND status = " + status, user_id, un_id, su, sp);
+	public DataTable get_seller_invoices_r(int user_id, int un_id, int status, string su, string sp) =>
+		Of(invoices, Seller + " = " + un_id + " AND status = " + status, user_id, un_id, su, sp);
 
 	[OperationContract]
-	public DataTable get_buyer_invoices_r(int user_id, int un_id, int status, string su, string sp) => Of(invoices, Buyer + " = " + un_id + " AND status = " + status, user_id, un_id, su, sp);
+	public DataTable get_buyer_invoices_r(int user_id, int un_id, int status, string su, string sp) =>
+		Of(invoices, Buyer + " = " + un_id + " AND status = " + status, user_id, un_id, su, sp);
 
 	[OperationContract]
-	public DataTable get_invoice_numbers(int user_id, int un_id, string f_number, int count, string su, string sp) => Values("f_number", Mine(user_id, un_id, su, sp).Select(r => r["f_number"].ToString()), f_number, count);
+	public DataTable get_invoice_numbers(int user_id, int un_id, string f_number, int count, string su, string sp) =>
+		Values("f_number", Mine(user_id, un_id, su, sp).Select(r => r["f_number"].ToString()), f_number, count);
 
 	[OperationContract]
-	public DataTable get_invoice_tins(int user_id, int un_id, string tin, int count, string su, string sp) => Values("tin", Mine(user_id, un_id, su, sp).Select(r => Tin(r[r[Seller].Equals(un_id) ? Buyer : Seller])), tin, count);
+	public DataTable get_invoice_tins(int user_id, int un_id, string tin, int count, string su, string sp) =>
+		Values("tin", Mine(user_id, un_id, su, sp).Select(r => Tin(r[r[Seller].Equals(un_id) ? Buyer : Seller])), tin, count);
 
 	[OperationContract]
-	public DataTable get_invoice_d(int user_id, int un_id, string goods, int count, string su, string sp) => Values("goods", Mine(user_id, un_id, su, sp).SelectMany(r => desc.Select("inv_id = " + r["id"])).Select(r => r["goods"].ToString()), goods, count);
+	public DataTable get_invoice_d(int user_id, int un_id, string goods, int count, string su, string sp) =>
+		Values("goods", Mine(user_id, un_id, su, sp).SelectMany(r => desc.Select("inv_id = " + r["id"])).Select(r => r["goods"].ToString()), goods, count);
 
 	[OperationContract]
 	public bool add_inv_to_decl(int user_id, int seq_num, int inv_id, string su, string sp)
@@ -324,7 +338,8 @@ public class NtosService
 	public DataTable get_requested_invoices(int user_id, int un_id, string su, string sp) => Of(requests, Buyer + " = " + un_id, user_id, un_id, su, sp);
 
 	[OperationContract]
-	public bool acsept_invoice_request_status(int user_id, int id, int status, string su, string sp) => Set(Get(requests, id, user_id, su, sp, Seller), "status", status);
+	public bool acsept_invoice_request_status(int user_id, int id, int status, string su, string sp) =>
+		Set(Get(requests, id, user_id, su, sp, Seller), "status", status);
 
 	[OperationContract]
 	public bool del_invoice_request(int user_id, int id, int bayer_un_id, string su, string sp)
@@ -335,10 +350,12 @@ public class NtosService
 	}
 
 	[OperationContract]
-	public bool save_ntos_invoices_inv_nos(int user_id, int invois_id, string overhead_no, DateTime overhead_dt, string su, string sp) => Get(invoices, invois_id, user_id, su, sp, Seller) != null && Set(nos.Rows.Add(), "inv_id,overhead_no,overhead_dt", invois_id, overhead_no, overhead_dt);
+	public bool save_ntos_invoices_inv_nos(int user_id, int invois_id, string overhead_no, DateTime overhead_dt, string su, string sp) =>
+		Get(invoices, invois_id, user_id, su, sp, Seller) != null && Set(nos.Rows.Add(), "inv_id,overhead_no,overhead_dt", invois_id, overhead_no, overhead_dt);
 
 	[OperationContract]
-	public DataTable get_ntos_invoices_inv_nos(int user_id, int invois_id, string su, string sp) => Copy(nos, Get(invoices, invois_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + invois_id);
+	public DataTable get_ntos_invoices_inv_nos(int user_id, int invois_id, string su, string sp) =>
+		Copy(nos, Get(invoices, invois_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + invois_id);
 
 	[OperationContract]
 	public bool delete_ntos_invoices_inv_nos(int user_id, int id, int inv_id, string su, string sp) => Remove(nos, user_id, id, inv_id, su, sp);
