@@ -93,7 +93,7 @@ public class NtosService
 		Copy(table, UnId(user_id, su, sp) == un_id ? filter : "false");
 
 	DataRow[] Mine(int user_id, int un_id, string su, string sp) =>
-		invoices.Select(UnId(user_id, su, sp) == un_id ? string.Format("seller_un_id = {0} OR buyer_un_id = {0}", un_id) : "false");
+		Of(invoices, string.Format("seller_un_id = {0} OR buyer_un_id = {0}", un_id), user_id, un_id, su, sp).Select();
 
 	DataRow Payer(int user_id, string su, string sp, string column, object value) => UnId(user_id, su, sp) == -1 ? null : Find(payers, column, value);
 
@@ -111,6 +111,9 @@ public class NtosService
 		}
 		return result;
 	}
+
+	DataTable Lines(DataTable table, int inv_id, int user_id, string su, string sp) =>
+		Copy(table, Get(invoices, inv_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + inv_id);
 
 	bool Remove(DataTable table, int user_id, int id, int inv_id, string su, string sp)
 	{
@@ -226,8 +229,7 @@ public class NtosService
 	}
 
 	[OperationContract]
-	public DataTable get_invoice_desc(int user_id, int invois_id, string su, string sp) =>
-		Copy(desc, Get(invoices, invois_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + invois_id);
+	public DataTable get_invoice_desc(int user_id, int invois_id, string su, string sp) => Lines(desc, invois_id, user_id, su, sp);
 
 	[OperationContract]
 	public bool delete_invoice_desc(int user_id, int id, int inv_id, string su, string sp) => Remove(desc, user_id, id, inv_id, su, sp);
@@ -356,8 +358,7 @@ public class NtosService
 		Get(invoices, invois_id, user_id, su, sp, Seller) != null && Set(nos.Rows.Add(), "inv_id,overhead_no,overhead_dt", invois_id, overhead_no, overhead_dt);
 
 	[OperationContract]
-	public DataTable get_ntos_invoices_inv_nos(int user_id, int invois_id, string su, string sp) =>
-		Copy(nos, Get(invoices, invois_id, user_id, su, sp, null) == null ? "false" : "inv_id = " + invois_id);
+	public DataTable get_ntos_invoices_inv_nos(int user_id, int invois_id, string su, string sp) => Lines(nos, invois_id, user_id, su, sp);
 
 	[OperationContract]
 	public bool delete_ntos_invoices_inv_nos(int user_id, int id, int inv_id, string su, string sp) => Remove(nos, user_id, id, inv_id, su, sp);
