@@ -17,8 +17,7 @@ namespace NtosAddin
 		public static ge.mof.revenue.www.NtosService Init()
 		{   
 			// იქმნება დებული სერვისის ინიციალიზაცია
-			ge.mof.revenue.www.NtosService NtosService1 = new ge.mof.revenue.www.NtosService();
-			return NtosService1;
+			return new ge.mof.revenue.www.NtosService();
 		}
 		// სისტემის მომხმარებლის შემოწმება
 		public int GetSerUsers(NtosAddin.ge.mof.revenue.www.NtosService myNtosService, System.Array paParams, ref System.Array resArray)
