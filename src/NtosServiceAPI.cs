@@ -172,7 +172,7 @@ namespace NtosAddin
 		{
 			DataTable result;
 			result = myNtosService.get_invoice_tins((Int32)paParams.GetValue(0),(Int32)paParams.GetValue(1),(String)paParams.GetValue(2),(Int32)paParams.GetValue(3),(String)paParams.GetValue(4),(String)paParams.GetValue(5));
-			resArray = resArray = CreateArray1C(result);
+			resArray = CreateArray1C(result);
 		}
 
 		public bool get_makoreqtirebeli(NtosAddin.ge.mof.revenue.www.NtosService myNtosService, System.Array paParams, out int k_id)
