@@ -74,11 +74,11 @@ public class NtosService
 		return result;
 	}
 
-	DataRow Account(string user_name, string user_password) => Find(users, "user_name", user_name, "user_password", user_password);
+	static DataRow Account(DataTable table, string user_name, string user_password) => Find(table, "user_name", user_name, "user_password", user_password);
 
 	int UnId(int user_id, string su, string sp)
 	{
-		DataRow s = Find(serUsers, "user_name", su, "user_password", sp);
+		DataRow s = Account(serUsers, su, sp);
 		return s == null || !s["user_id"].Equals(user_id) ? -1 : (int)Find(users, "user_id", user_id)["un_id"];
 	}
 
@@ -128,7 +128,7 @@ public class NtosService
 	[OperationContract]
 	public DataTable get_ser_users(string user_name, string user_password, out int user_id)
 	{
-		DataRow a = Account(user_name, user_password);
+		DataRow a = Account(users, user_name, user_password);
 		user_id = a == null ? -1 : (int)a["user_id"];
 		return Copy(serUsers, "user_id = " + user_id);
 	}
@@ -136,21 +136,21 @@ public class NtosService
 	[OperationContract]
 	public bool create_ser_user(string user_name, string user_password, string ip, string notes, string su, string sp)
 	{
-		DataRow a = Account(user_name, user_password);
+		DataRow a = Account(users, user_name, user_password);
 		return a != null && Find(serUsers, "user_name", su) == null && Set(serUsers.Rows.Add(), "user_id,user_name,user_password,ip,notes", a["user_id"], su, sp, ip, notes);
 	}
 
 	[OperationContract]
 	public bool update_ser_user(string user_name, string user_password, string ip, string notes, string su, string sp)
 	{
-		DataRow a = Account(user_name, user_password);
+		DataRow a = Account(users, user_name, user_password);
 		return Set(a == null ? null : Find(serUsers, "user_name", su, "user_id", a["user_id"]), "user_password,ip,notes", sp, ip, notes);
 	}
 
 	[OperationContract]
 	public bool chek(string su, string sp, ref int user_id, out int s_user_id)
 	{
-		DataRow s = Find(serUsers, "user_name", su, "user_password", sp);
+		DataRow s = Account(serUsers, su, sp);
 		user_id = s == null ? -1 : (int)s["user_id"];
 		s_user_id = s == null ? -1 : (int)s["id"];
 		return s != null;
